@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class bullet : MonoBehaviour
+{
+   void Update()
+    {
+        Destroy(gameObject, 0.7f);
+    }
+}
