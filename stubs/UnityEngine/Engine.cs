@@ -1,6 +1,5 @@
 // A stand-in for the Unity engine (a host, not rebuilt): the player loop. Boot and Step are host calls,
 // made by whatever plays the engine's part; the rest serves the scripts' calls.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -14,11 +13,13 @@ namespace UnityEngine
         static readonly Dictionary<GameObject, double> destroys = new();
         static double now;
 
-        // host: runs the [RuntimeInitializeOnLoadMethod] methods of the loaded assemblies, the game's first
+        // host: the objects of the active scene, as physics and the host's tools see them
+        public static IReadOnlyList<GameObject> Objects => objects;
+
+        // host: runs the [RuntimeInitializeOnLoadMethod] methods of the game's scripts (Assembly-CSharp)
         public static void Boot()
         {
-            Assembly.Load("Assembly-CSharp");
-            foreach (var method in AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
+            foreach (var method in Assembly.Load("Assembly-CSharp").GetTypes()
                          .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                          .Where(m => m.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute))))
                 method.Invoke(null, null);
