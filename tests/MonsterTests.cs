@@ -13,8 +13,8 @@ public class MonsterTests : Host
     T Monster<T>(int index, float x) where T : MonoBehaviour
     {
         var mob = Make(typeof(T).Name, "mob", x, 0, typeof(Rigidbody2D), typeof(Animator), typeof(SpriteRenderer), typeof(Collider2D), typeof(T));
-        foreach (var (name, value) in new (string, object)[] { ("manager", map.manager), ("mob_hp", 2), ("Speed", 2f) })
-            typeof(T).GetField(name).SetValue(mob.Get<T>(), value);
+        dynamic monster = mob.Get<T>();
+        (monster.manager, monster.mob_hp, monster.Speed) = (map.manager, 2, 2f);
         var circle = Make("Circle", "Untagged", x, 0, typeof(Collider2D), typeof(Circle)).On().Get<Circle>();
         (circle.mob_circle, circle.index) = (mob, index);
         mob.On();
