@@ -7,6 +7,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using static Scenes;
 
+static string Where(GameObject obj) => $"({obj.transform.position.x:0.00}, {obj.transform.position.y:0.00})";
+
 Engine.Boot();
 Console.WriteLine($"Boot: scene \"{SceneManager.GetActiveScene().name}\"");
 
@@ -15,7 +17,7 @@ var field = BuildField();
 var playerObj = field.player.gameObject;
 Console.WriteLine($"Retry: field, scene {SceneManager.GetActiveScene().buildIndex}");
 void Show(string what) => Console.WriteLine($"{what,-30} {field.manager.score.text,-8} {field.manager.timer.text,-7} "
-    + $"lives {field.manager.life.Count(l => l.gameObject.activeSelf)}  key {(field.manager.key.gameObject.activeSelf ? "shown" : "none")}  player {playerObj.transform.position}");
+    + $"lives {field.manager.life.Count(l => l.gameObject.activeSelf)}  key {(field.manager.key.gameObject.activeSelf ? "shown" : "none")}  player {Where(playerObj)}");
 void Press(string axis, float value, float seconds)
 {
     Input.SetAxis(axis, value);
@@ -28,13 +30,13 @@ Press("Horizontal", 1, 0.2f);
 Show("Walked right:");
 Touch(field.circle, "OnTriggerEnter2D", playerObj);
 Frames(0.5f);
-Console.WriteLine($"The monster wakes and comes:  monster {field.monster.transform.position}");
+Console.WriteLine($"The monster wakes and comes:  monster {Where(field.monster)}");
 for (int shot = 1; shot <= 2; shot++)
 {
     Press("Jump", 1, 0.02f);
     var bullet = Engine.Objects.Last(o => o.tag == "bullet" && o.activeSelf);
     Frames(0.1f);
-    Console.WriteLine($"Shot {shot}: bullet at {bullet.transform.position} hits");
+    Console.WriteLine($"Shot {shot}: bullet at {Where(bullet)} hits");
     Touch(field.monster, "OnTriggerEnter2D", bullet);
     Frames(0.3f);
 }

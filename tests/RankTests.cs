@@ -5,10 +5,31 @@ using MySqlConnector;
 using UnityEngine;
 using static Scenes;
 
-// Against the MariaDB that db/setup.sh starts, with the scripts' own settings (Scenes.Id and the rest).
+// Against the MariaDB that db/setup.sh starts, with the scripts' own settings (Scenes.Id and the rest), on a
+// table of their own beside the ranking.
 public class RankTests : Host
 {
-    public RankTests() => Sql("DELETE FROM ranking");
+    const string Table = "ranking_test";
+
+    public RankTests()
+    {
+        Sql($"CREATE TABLE IF NOT EXISTS {Table} LIKE ranking");
+        Sql($"DELETE FROM {Table}");
+    }
+
+    static DataSave Send(string nick)
+    {
+        var save = BuildClear(nick).save;
+        save.tbname = Table;
+        return save;
+    }
+
+    static RankLoad Board()
+    {
+        var rank = BuildRank();
+        rank.tbname = Table;
+        return rank;
+    }
 
     static List<string> Sql(string sql)
     {
@@ -44,19 +65,19 @@ public class RankTests : Host
     {
         PlayerPrefs.SetInt("Score", 500);
         PlayerPrefs.SetInt("Time", 30);
-        BuildClear("O'Neil").save.DB_SEND();
+        Send("O'Neil").DB_SEND();
         Frames(1.9f);
         Assert.Equal(-1, Scene);
         Frames(0.2f);
         Assert.Equal(2, Scene);
-        BuildClear("").save.DB_SEND();
-        Assert.Equal(new[] { "500 30 O'Neil", "500 30 Unnamed" }, Sql("SELECT score, time, nick FROM ranking ORDER BY id"));
+        Send("").DB_SEND();
+        Assert.Equal(new[] { "500 30 O'Neil", "500 30 Unnamed" }, Sql($"SELECT score, time, nick FROM {Table} ORDER BY id"));
     }
 
     [Fact]
     public void Rank_submit_to_a_refusing_database_hides_the_server_UI()
     {
-        var save = BuildClear("").save;
+        var save = Send("");
         save.pwd = "wrong";
         Assert.Contains("Access denied", Logged(save.DBcon));
         Assert.False(save.ServerUI.activeSelf);
@@ -65,8 +86,8 @@ public class RankTests : Host
     [Fact]
     public void Rank_board_lists_fastest_times_and_highest_scores()
     {
-        Sql("INSERT INTO ranking (score, time, nick) VALUES (100, 50, 'a'), (300, 70, 'b'), (200, 40, 'c')");
-        var rank = BuildRank();
+        Sql($"INSERT INTO {Table} (score, time, nick) VALUES (100, 50, 'a'), (300, 70, 'b'), (200, 40, 'c')");
+        var rank = Board();
         Frames(0.02f);
         Assert.Equal(new[] { "40 Sec / ", "50 Sec / ", "70 Sec / ", " Sec / " }, Array.ConvertAll(rank.time[..4], t => t.text));
         Assert.Equal(new[] { "c", "a", "b", null }, Array.ConvertAll(rank.nick[..4], t => t.text));
@@ -78,7 +99,7 @@ public class RankTests : Host
     [Fact]
     public void Rank_board_logs_a_database_that_cannot_be_reached()
     {
-        var rank = BuildRank();
+        var rank = Board();
         rank.pwd = "wrong";
         Assert.Contains("Access denied", Logged(() => Frames(0.02f)));
         Assert.Equal(" Sec / ", rank.time[0].text);
