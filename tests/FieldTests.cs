@@ -35,8 +35,11 @@ public class FieldTests : Host
         AssertAt(6.8f, -2f);
         Press("Horizontal", 0, 0.02f);
         map.player.UP_btn();
-        Frames(0.02f);
-        Assert.Equal(-1.8f, At.y, 3);
+        Frames(0.2f);
+        Assert.Equal(0f, At.y, 3);
+        map.player.V_rollback_btn();
+        Frames(0.2f);
+        AssertAt(7f, 0f);
     }
 
     [Fact]

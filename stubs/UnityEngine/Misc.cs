@@ -13,6 +13,7 @@ namespace UnityEngine
         public static void SetAxis(string axisName, float value) => values[axisName] = value;
 
         public static float GetAxisRaw(string axisName) => values.GetValueOrDefault(axisName);
+        public static bool GetButton(string buttonName) => GetAxisRaw(buttonName) != 0;
         public static bool GetButtonDown(string buttonName) => GetAxisRaw(buttonName) != 0 && last.GetValueOrDefault(buttonName) == 0;
         public static bool GetButtonUp(string buttonName) => GetAxisRaw(buttonName) == 0 && last.GetValueOrDefault(buttonName) != 0;
 

@@ -34,8 +34,8 @@ public class player : MonoBehaviour
 
     void Update()
     {
-        h = Input.GetAxisRaw("Horizontal");
-        v = Input.GetAxisRaw("Vertical");
+        if (Input.GetButton("Horizontal") || Input.GetButtonUp("Horizontal")) h = Input.GetAxisRaw("Horizontal");
+        if (Input.GetButton("Vertical") || Input.GetButtonUp("Vertical")) v = Input.GetAxisRaw("Vertical");
 
         bool hDown = Input.GetButtonDown("Horizontal");
         bool vDown = Input.GetButtonDown("Vertical");
