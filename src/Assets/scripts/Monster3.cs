@@ -358,7 +358,7 @@ public class Monster3 : MonoBehaviour
         {
             rigid.AddForce(dash * 200);
         }
-        if(coolTime >= 3)
+        if(coolTime >= coolTimeSet)
         {
             coolTime = 0;
         }
