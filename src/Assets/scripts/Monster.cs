@@ -223,12 +223,12 @@ public class Monster : MonoBehaviour
             }
         }
     }
-    void MoveRock()
+    void MoveLock()
     {
         moveLock = true;
-        Invoke("MoveRockFalse", 0.3f);
+        Invoke("MoveLockFalse", 0.3f);
     }
-    void MoveRockFalse()
+    void MoveLockFalse()
     {
         moveLock = false;
     }
@@ -251,7 +251,7 @@ public class Monster : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
                 
                 leftCol = true;
                 return 0;
@@ -276,7 +276,7 @@ public class Monster : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
                 
                 rightCol = true;
                 return 0;
@@ -301,7 +301,7 @@ public class Monster : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
                 
                 upCol = true;
                 return 0;
@@ -326,7 +326,7 @@ public class Monster : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
                 
                 downCol = true;
                 return 0;

@@ -224,12 +224,12 @@ public class Monster2 : MonoBehaviour
             }
         }
     }
-    void MoveRock()
+    void MoveLock()
     {
         moveLock = true;
-        Invoke("MoveRockFalse", 0.3f);
+        Invoke("MoveLockFalse", 0.3f);
     }
-    void MoveRockFalse()
+    void MoveLockFalse()
     {
         moveLock = false;
     }
@@ -252,7 +252,7 @@ public class Monster2 : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
                 
                 leftCol = true;
                 return 0;
@@ -277,7 +277,7 @@ public class Monster2 : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
                 
                 rightCol = true;
                 return 0;
@@ -302,7 +302,7 @@ public class Monster2 : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
             
                 upCol = true;
                 return 0;
@@ -327,7 +327,7 @@ public class Monster2 : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
                 
                 downCol = true;
                 return 0;

@@ -237,12 +237,12 @@ public class Monster3 : MonoBehaviour
             }
         }
     }
-    void MoveRock()
+    void MoveLock()
     {
         moveLock = true;
-        Invoke("MoveRockFalse", 0.3f);
+        Invoke("MoveLockFalse", 0.3f);
     }
-    void MoveRockFalse()
+    void MoveLockFalse()
     {
         moveLock = false;
     }
@@ -265,7 +265,7 @@ public class Monster3 : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
                 
                 leftCol = true;
                 return 0;
@@ -290,7 +290,7 @@ public class Monster3 : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
                 
                 rightCol = true;
                 return 0;
@@ -315,7 +315,7 @@ public class Monster3 : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
                 
                 upCol = true;
                 return 0;
@@ -340,7 +340,7 @@ public class Monster3 : MonoBehaviour
 
             if (rayHit.collider != null)
             {
-                MoveRock();
+                MoveLock();
                 
                 downCol = true;
                 return 0;
